@@ -79,6 +79,7 @@ namespace ACSMCOMPONENTS18Lib
     {
         private readonly string fileName;
         private readonly AcSmSheetSet sheetSet;
+        private bool locked;
 
         internal AcSmDatabase(string fileName)
         {
@@ -91,17 +92,28 @@ namespace ACSMCOMPONENTS18Lib
             return sheetSet;
         }
 
-        // one user here: nothing to lock against
+        /// <summary>
+        /// Lock for changes; a locked database can't be locked again until it is unlocked
+        /// </summary>
         public void LockDb(object lockObject)
         {
+            if (locked)
+            {
+                throw new InvalidOperationException("The sheet set is locked");
+            }
+            locked = true;
         }
 
+        /// <summary>
+        /// Unlock, writing the sheet set back first on commit; a commit that fails leaves it locked
+        /// </summary>
         public void UnlockDb(object lockObject, bool commit)
         {
             if (commit)
             {
                 sheetSet.ToXml().Save(fileName);
             }
+            locked = false;
         }
     }
 
