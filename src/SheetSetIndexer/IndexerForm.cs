@@ -156,6 +156,9 @@ namespace SheetSetIndexer
                 }
                 catch(System.Exception ex)
                 {
+                    // unlock database without committing
+                    db.UnlockDb(db, false);
+
                     MessageBox.Show("Error: " + ex.Message);
                 }
             }
@@ -328,6 +331,9 @@ namespace SheetSetIndexer
                 }
                 catch (System.Exception ex)
                 {
+                    // unlock database without committing
+                    db.UnlockDb(db, false);
+
                     MessageBox.Show("Error: " + ex.Message);
                 }
             }

@@ -60,6 +60,14 @@ namespace SheetSetIndexer.Tests
             Assert.Equal(new[] { "5", "6", "7", "8", "9" }, XElement.Load(fileName).Descendants("Sheet").Select(sheet => Property(sheet, "IndexNo")));
             Assert.Equal("9", count);
             Assert.Equal("TotalSheets", name);
+
+            // the file can't be written while another holds it: the error is shown, and the sheet set is unlocked for a retry
+            FileStream reader = null;
+            Run(1, dialog => reader = File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.Read),
+                dialog => Click(dialog, "btnAddToSheets"), dialog => reader.Dispose(), dialog => Click(dialog, "btnAddToSheets"));
+
+            Assert.StartsWith("Error: ", messages.Single());
+            Assert.Equal(new[] { "1", "2", "3", "4", "5" }, XElement.Load(fileName).Descendants("Sheet").Select(sheet => Property(sheet, "IndexNo")));
         }
 
         [Fact]
@@ -81,6 +89,15 @@ namespace SheetSetIndexer.Tests
 
             Assert.Empty(messages);
             Assert.Equal("12", Property(XElement.Load(fileName), "Sheets"));
+
+            // the file can't be written while another holds it: the error is shown, and the sheet set is unlocked for a retry
+            FileStream reader = null;
+            Run(1, dialog => Click(dialog, "btnAddToSheets"), dialog => reader = File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.Read),
+                dialog => Click(dialog, "btnAddToSheetSet"), dialog => reader.Dispose(),
+                dialog => Click(dialog, "btnAddToSheets"), dialog => Click(dialog, "btnAddToSheetSet"));
+
+            Assert.StartsWith("Error: ", messages.Single());
+            Assert.Equal("5", Property(XElement.Load(fileName), "TotalSheets"));
         }
 
         [Fact]
