@@ -171,7 +171,7 @@ namespace SheetSetIndexer
         private void LoopThroughSheets(IAcSmEnumComponent compEnum, AcSmSheetSet ss)
         {
             IAcSmComponent comp;
-            string typename;
+            string propName;
 
             AcSmCustomPropertyValue propVal = null;
             AcSmCustomPropertyValue newPropVal = new AcSmCustomPropertyValue();
@@ -206,25 +206,25 @@ namespace SheetSetIndexer
                     while (true)
                     {
                         // reset variables
-                        typename = "";
+                        propName = "";
                         propVal = null;
 
                         // call next in enumeration
                         // one item at a time
-                        propEnum.Next(out typename, out propVal);
+                        propEnum.Next(out propName, out propVal);
 
                         // combine 2 steps
                         propVal = null;
-                        propVal = aSheet.GetCustomPropertyBag().GetProperty(typename);
+                        propVal = aSheet.GetCustomPropertyBag().GetProperty(propName);
                         
-                        // end of list if no type name is returned from enumeration (done with loop)
-                        if (string.IsNullOrEmpty(typename))
+                        // end of list if no property name is returned from enumeration (done with loop)
+                        if (string.IsNullOrEmpty(propName))
                         {
                             break;
                         }
 
                         // see if this is the one we want
-                        if (typename == indexPropertyName)
+                        if (propName == indexPropertyName)
                         {
                             foundIt = true;
 
@@ -237,7 +237,7 @@ namespace SheetSetIndexer
 
 
                             // set the property in the sheet custom property bag
-                            aSheet.GetCustomPropertyBag().SetProperty(typename, propVal);
+                            aSheet.GetCustomPropertyBag().SetProperty(propName, propVal);
 
                             propVal = null;
 
