@@ -297,8 +297,6 @@ namespace SheetSetIndexer
                     // lock database
                     db.LockDb(db);
 
-                    IAcSmEnumComponent enumerator = ss.GetSheetEnumerator();
-
                     
                     // create new sheetset property
                     AcSmCustomPropertyValue propVal = new AcSmCustomPropertyValue();
